@@ -32,8 +32,7 @@ namespace UnityEngine
 
         public static void Destroy(GameObject _gameObject)
         {
-            if (!GameObject.scene.Remove(_gameObject))
-                return;
+            GameObject.scene.Remove(_gameObject);
             foreach (Component component in _gameObject.components)
                 Engine.Call(component, "OnDestroy");
         }
