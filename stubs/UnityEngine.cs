@@ -1,5 +1,5 @@
 // Stand-in for the Unity engine: only the members that the scripts in src/ call, plus the engine's
-// part (Engine.Frame, Input.SetAxis, Input.PressKey, Application.quitAsked) for the example and tests.
+// part (Engine.Frame, Engine.Reset, Input.SetAxis, Input.PressKey, Application.quitAsked) for the example and tests.
 using System;
 using System.Collections.Generic;
 using System.Reflection;
