@@ -10,8 +10,6 @@ public class PlayerTest : MonoBehaviour
     {
         float h = Input.GetAxis("Horizontal");
         float v = Input.GetAxis("Vertical");
-        // Scales by fixedDeltaTime although this runs in Update, so the step per frame stays the
-        // same at any frame rate; speed is 20 units per second only at the fixed-step rate.
-        transform.Translate(new Vector3(20 * h * Time.fixedDeltaTime, 20 * v * Time.fixedDeltaTime, 0));//对我们当前位置进行平移操作
+        transform.Translate(new Vector3(20 * h * Time.deltaTime, 20 * v * Time.deltaTime, 0));//对我们当前位置进行平移操作
     }
 }

@@ -1,5 +1,6 @@
 // Stand-in for the Unity engine: only the members that the scripts in src/ call, plus the engine's
-// part (Engine.Frame, Engine.Reset, Input.SetAxis, Input.PressKey, Application.quitAsked) for the example and tests.
+// part (Engine.Frame, Engine.Reset, Input.SetAxis, Input.PressKey, Application.quitAsked, a settable
+// Time.deltaTime) for the example and tests.
 using System;
 using System.Collections.Generic;
 using System.Reflection;
@@ -157,7 +158,8 @@ namespace UnityEngine
 
     public static class Time
     {
-        public static float fixedDeltaTime = 0.02f;
+        // The last frame's length in seconds; set it to run frames at another rate.
+        public static float deltaTime = 0.02f;
     }
 
     public static class PlayerPrefs
@@ -222,7 +224,7 @@ namespace UnityEngine
             Input.Reset(false);
         }
 
-        // Destroys every GameObject and forgets prefs, input, quit and platform, as a new play session.
+        // Destroys every GameObject and forgets prefs, input, quit, platform and frame time, as a new play session.
         public static void Reset()
         {
             foreach (GameObject gameObject in GameObject.scene.ToArray())
@@ -232,6 +234,7 @@ namespace UnityEngine
             Input.Reset(true);
             Application.quitAsked = false;
             Application.platform = RuntimePlatform.LinuxPlayer;
+            Time.deltaTime = 0.02f;
         }
 
         // Unity calls Start, Update and OnDestroy by name, whatever their access.

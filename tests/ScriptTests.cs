@@ -48,5 +48,10 @@ public class ScriptTests
         Assert.Equal(0.4f, position.x, 5);
         Assert.Equal(-0.2f, position.y, 5);
         Assert.Equal(0f, position.z);
+
+        // At 10 frames a second a frame moves the player five times as far: speed is 20 units a second.
+        Time.deltaTime = 0.1f;
+        Engine.Frame();
+        Assert.Equal(2.4f, player.transform.position.x, 5);
     }
 }
