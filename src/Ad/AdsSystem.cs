@@ -330,7 +330,7 @@ namespace Ad  //Adsystem
         {
             // Seconds since the start of 1997 in local time, as a decimal string; one day after
             // that point gives "86400".
-            return ((TimeSpan)(DateTime.Now - new DateTime(1997, 1, 1))).TotalSeconds.ToString();
+            return (DateTime.Now - new DateTime(1997, 1, 1)).TotalSeconds.ToString();
         }
         #endregion
 
