@@ -258,20 +258,18 @@ namespace Ad  //Adsystem
         /// </summary>
         public void VideoSuccess()
         {
-            string _str = string.Empty;
-            _str = "SUCCEED";
-            EventManager.Instance.DispatchEvent(VIDEO_INFO, _str);
-            if (Callback != null) Callback(_str);
+            string result = "SUCCEED";
+            EventManager.Instance.DispatchEvent(VIDEO_INFO, result);
+            if (Callback != null) Callback(result);
 
             Callback = null;
         }
 
         public void VideoFail()
         {
-            string _str = string.Empty;
-            _str = "FAILURE";
-            EventManager.Instance.DispatchEvent(VIDEO_INFO, _str);
-            if (Callback != null) Callback(_str);
+            string result = "FAILURE";
+            EventManager.Instance.DispatchEvent(VIDEO_INFO, result);
+            if (Callback != null) Callback(result);
 
             Callback = null;
         }
